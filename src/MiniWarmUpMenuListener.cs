@@ -13,6 +13,7 @@ public class MiniWarmUpMenuListener : MonoBehaviour
     public GameObject ParticleEffect;
     #region Singleton MiniWarmUpMenuListener
     private Camera mainCamera;
+    private GameObject totalNOofWins;
     public static MiniWarmUpMenuListener Share;
     #endregion
     // Use this for initialization
@@ -23,7 +24,8 @@ public class MiniWarmUpMenuListener : MonoBehaviour
     void Start()
     {
         // FindGameObjectWithTag returns only active objects, so the controller buttons are kept in
-        // GameConstants.CFButtons; StartGame can still reach them after they are hidden here.
+        // GameConstants.CFButtons and the wins HUD in totalNOofWins; StartGame can still reach them
+        // after they are hidden here.
         if (GameObject.FindGameObjectWithTag("GameController") != null)
         {
             GameConstants.CFButtons = GameObject.FindGameObjectWithTag("GameController");
@@ -31,7 +33,8 @@ public class MiniWarmUpMenuListener : MonoBehaviour
         }
         if (GameObject.FindGameObjectWithTag("totalNOofWins") != null)
         {
-            GameObject.FindGameObjectWithTag("totalNOofWins").SetActive(false);
+            totalNOofWins = GameObject.FindGameObjectWithTag("totalNOofWins");
+            totalNOofWins.SetActive(false);
         }
         StartCoroutine(Delay());
 
@@ -66,9 +69,9 @@ public class MiniWarmUpMenuListener : MonoBehaviour
         {
             GameConstants.CFButtons.SetActive(true);
         }
-        if (GameObject.FindGameObjectWithTag("totalNOofWins") != null)
+        if (totalNOofWins != null)
         {
-            GameObject.FindGameObjectWithTag("totalNOofWins").SetActive(true);
+            totalNOofWins.SetActive(true);
         }
         Destroy(transform.root.gameObject);
     }
