@@ -41,16 +41,18 @@ public class UFEBridgeScript : MonoBehaviour {
         enemyName = UFE.config.player2Character.characterName;
         showModel(enemyIndex, "Player2");
     }
-    // The index wraps over the characters, and the enemy shown is replaced.
     public void enemyChangeIndexUp()
     {
-        enemyIndex = (enemyIndex + 1) % UFE.config.characters.Length;
-        Destroy(GameObject.FindGameObjectWithTag("Player2"));
-        InstantiateEnemy();
+        changeEnemy(1);
     }
     public void enemyChangeIndexDown()
     {
-        enemyIndex = (enemyIndex + UFE.config.characters.Length - 1) % UFE.config.characters.Length;
+        changeEnemy(UFE.config.characters.Length - 1);
+    }
+    // The index wraps over the characters, and the enemy shown is replaced.
+    void changeEnemy(int step)
+    {
+        enemyIndex = (enemyIndex + step) % UFE.config.characters.Length;
         Destroy(GameObject.FindGameObjectWithTag("Player2"));
         InstantiateEnemy();
     }
