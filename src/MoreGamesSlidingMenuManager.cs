@@ -121,7 +121,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 		                                           "Time", 0.6f,
 		                                           "isLocal",true,"ignoretimescale",true));
     }
-    void onDestroy()
+    void OnDestroy()
     {
         if (Application.loadedLevelName.Equals("Football_Match"))
         { 

@@ -152,7 +152,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Sound_off_silences_every_sound_call_but_the_ambience_still_stops()
+    public void Sound_off_silences_every_sound_call_but_the_ambience_and_heartbeat_still_stop()
     {
         PlayerPrefs.SetInt("Sound", 0);
         Engine.Run(0.1f);
@@ -164,7 +164,7 @@ public class JobTests
         sounds.stopHeartBeatSound();
         sounds.stopCrowdSoundBG();
         Assert.DoesNotContain("AudioSource plays", output.ToString());
-        Assert.DoesNotContain("HeartBeat", output.ToString());
+        Assert.Contains("HeartBeat: AudioSource stops", output.ToString());
         Assert.Contains("CrowdSound: AudioSource stops", output.ToString());
     }
 
@@ -354,6 +354,17 @@ public class JobTests
         Assert.Equal(1, GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().nearClipPlane);
         Assert.True(warmUp == null && player1 == null && player2 == null);
         Assert.False(Gone("Stage"));
+    }
+
+    [Fact]
+    public void Warm_up_starts_the_fight_when_the_banner_flag_is_set_but_no_ad_object_is_in_the_scene()
+    {
+        AdConstants.shouldBannerShowInMatch = 1;
+        GameObject.FindGameObjectWithTag("UI").SetActive(false);
+        OpenVersus(GameMode.MapMode).nextMatchButtonClicked();
+        Engine.Run(25);
+        Assert.Contains("UFE: fight starts", output.ToString());
+        Assert.True(Gone("WarmUpPlayersMenu") && Gone("Player1") && Gone("Player2"));
     }
 
     [Fact]
