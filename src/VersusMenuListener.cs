@@ -49,7 +49,7 @@ public class VersusMenuListener : MonoBehaviour {
         UFEBridgeScript.state = UFEBridgeScript.MenuState.VERSUS_MENU;
         if (UFE.gameMode == GameMode.KnockoutMode)
         {
-            UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex; ;
+            UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;
         }
         else if(UFE.gameMode == GameMode.MapMode)
         {
@@ -212,7 +212,7 @@ public class VersusMenuListener : MonoBehaviour {
 	public void nextMatchButtonClicked()
 	{
             // Player1 and Player2 are left alive because the warm-up menu finds them by tag.
-            GameObject EOM = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+            Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
         Destroy(transform.root.gameObject);
         
 	}

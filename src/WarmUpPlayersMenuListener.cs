@@ -74,12 +74,12 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         Animator animator = player1.GetComponent<Animator>();
         // An Animator is added when missing so Play is never called on null.
         if (animator == null)
-            animator = player1.AddComponent<Animator>() as Animator;
+            animator = player1.AddComponent<Animator>();
         animator.Play("warmupAnimKarrate");
 
         Animator animator2 = player2.GetComponent<Animator>();
         if (animator2 == null)
-            animator2 = player2.AddComponent<Animator>() as Animator;
+            animator2 = player2.AddComponent<Animator>();
         animator2.Play("warmupAnimKarrate");
         warmupCamera.gameObject.SetActive(false);
         warmupCamera2.gameObject.SetActive(false);
@@ -125,7 +125,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
 
         Animator animator1 = player1.GetComponent<Animator>();
         if (animator1 == null)
-            animator1 = player1.AddComponent<Animator>() as Animator;
+            animator1 = player1.AddComponent<Animator>();
         animator1.Play("warmupAnimKarrate1");
 
         Invoke("WarmupPlayer2", 1f); 
@@ -137,7 +137,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         player2Name.text = UFEBridgeScript.instance.enemyName;
         Animator animator2 = player2.GetComponent<Animator>();
         if (animator2 == null)
-            animator2 = player2.AddComponent<Animator>() as Animator;
+            animator2 = player2.AddComponent<Animator>();
         animator2.Play("warmupAnimKarrate1");
         Invoke("StartGame",2f);
        
