@@ -9,11 +9,11 @@ using Xunit;
 
 // Each test starts from the scene that the example builds, with sound on and the game running, and
 // reads what the scripts and the stand-ins print.
-public class JobTests
+public class ScriptTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public ScriptTests()
     {
         Console.SetOut(output);
         Time.timeScale = 1;
